@@ -1,0 +1,17 @@
+using Newtonsoft.Json;
+
+namespace PELVAVIO.TPLINK.SDK.Models.Request
+{
+    /// <summary>
+    /// API请求参数
+    /// </summary>
+    public class ApiParam<T> where T : class
+    {
+        public string? method { get; set; }
+
+        /// <summary>
+        /// The @ escapes the C# keyword; the JSON key is still params.
+        /// </summary>
+        public T? @params { get; set; }
+    }
+}
