@@ -34,14 +34,14 @@ namespace PELVAVIO.TPLINK.SDK
             /// </summary>
             /// <param name="enterpriseId">目标机构ID</param>
             /// <returns></returns>
-            public static async Task<SdkResult<MessagePushConfigInfo>> GetMessagePushConfigAsync(string enterpriseId = null)
+            public static async Task<SdkResult<Models.Request.MessagePushConfig>> GetMessagePushConfigAsync(string enterpriseId = null)
             {
                 // Null means use the configured organisation; an empty string is sent as given.
                 if (enterpriseId == null)
                 {
                     enterpriseId = option.EnterpriseId;
                 }
-                return await SendRequestAsync<MessagePushConfigInfo>("/tums/msgTranspond/v1/getMsgPushConfig", new
+                return await SendRequestAsync<Models.Request.MessagePushConfig>("/tums/msgTranspond/v1/getMsgPushConfig", new
                 {
                     enterpriseId,
                 });
@@ -52,7 +52,7 @@ namespace PELVAVIO.TPLINK.SDK
             /// </summary>
             /// <param name="config">配置对象，如果未包含机构ID，则默认为本机构</param>
             /// <returns></returns>
-            public static async Task<SdkResult<object>> SetMessagePushConfigAsync(MessagePushConfigInfo config)
+            public static async Task<SdkResult<object>> SetMessagePushConfigAsync(Models.Request.MessagePushConfig config)
             {
                 // The passed config is changed in place, so the caller's object keeps the
                 // filled-in organisation ID.

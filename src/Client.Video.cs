@@ -85,12 +85,12 @@ namespace PELVAVIO.TPLINK.SDK
                 }
                 var videos = res.Result.Videos.ToList();
                 var userId = res.Result.UserId;
-                // A page of 100 or more entries is treated as full and the next range is fetched
-                // recursively. With startIdx 0 and endIdx 99, the next request asks for 100 to
-                // 199.
+                // A page of 100 or more entries is treated as full and the next range of the same
+                // width is fetched recursively. With startIdx 0 and endIdx 99, the next request
+                // asks for 100 to 199, then 200 to 299.
                 if (videos.Count >= 100)
                 {
-                    var nextPage = await GetVideoOfDayAsync(deviceIndex, searchDay, endIdx + 1, endIdx + 1 + endIdx);
+                    var nextPage = await GetVideoOfDayAsync(deviceIndex, searchDay, endIdx + 1, endIdx + 1 + (endIdx - startIdx));
                     videos.AddRange(nextPage.Result.Videos);
                     // The UserId of the last page fetched wins.
                     userId = nextPage.Result.UserId;

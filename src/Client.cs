@@ -100,7 +100,7 @@ namespace PELVAVIO.TPLINK.SDK
             /// <returns></returns>
             public static async Task<SdkResult<EnterpriseInfo[]>> GetListAsync()
             {
-                return await SendRequestAsync<EnterpriseInfo[]>("/tums/resource/v2/getEnterpriseList");
+                return await SendRequestAsync<EnterpriseInfo[]>("/tums/resource/v2/getEnterpriseList", new { });
             }
 
             /// <summary>
@@ -571,7 +571,7 @@ namespace PELVAVIO.TPLINK.SDK
                 /// <returns></returns>
                 public static async Task<SdkResult<object>> SetVideoInfoAsync(string deviceIndex, StreamInfo[] streamInfoList)
                 {
-                    return await SendRequestAsync<object>("/vms/deviceConfig/v1/modifyDeviceOsdInfo", new
+                    return await SendRequestAsync<object>("/vms/deviceConfig/v1/modifyDeviceVideoInfo", new
                     {
                         deviceIndex,
                         streamInfoList

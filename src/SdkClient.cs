@@ -44,6 +44,17 @@ namespace PELVAVIO.TPLINK.SDK
         {
         }
 
+        /// <summary>
+        /// Sets the shared option and builds the provider that holds the HttpClient factory and
+        /// AccessTokenService. Call it once before any other call.
+        /// </summary>
+        public static void Init(SdkOption sdkOption)
+        {
+            option = sdkOption;
+            ServiceProvider = new ServiceCollection().AddHttpClient().AddSingleton<AccessTokenService>().BuildServiceProvider();
+            httpClientFactory = ServiceProvider.GetRequiredService<IHttpClientFactory>();
+        }
+
 
         /// <summary>
         /// Endpoints listed here use the access token query parameter instead of the signed
@@ -2217,16 +2228,16 @@ namespace PELVAVIO.TPLINK.SDK
                 }
 
                 [Obsolete("已弃用，请使用 Passthrough.SetOsdChannelInfoAsync ")]
-                public static async Task<SdkResult<DeviceOsdConfig>> GetOsdInfoAsync(string deviceIndex)
+                public static async Task<SdkResult<DeviceOsdInfo>> GetOsdInfoAsync(string deviceIndex)
                 {
-                    return await SendRequestAsync<DeviceOsdConfig>("/vms/deviceConfig/v1/getDeviceOsdInfo", new
+                    return await SendRequestAsync<DeviceOsdInfo>("/vms/deviceConfig/v1/getDeviceOsdInfo", new
                     {
                         deviceIndex
                     });
                 }
 
                 [Obsolete("已弃用，请使用 Passthrough.SetOsdChannelInfoAsync ")]
-                public static async Task<SdkResult<object>> SetOsdInfoAsync(string deviceIndex, DeviceOsdItemConfig date, DeviceOsdItemConfig week)
+                public static async Task<SdkResult<object>> SetOsdInfoAsync(string deviceIndex, Models.Response.OsdLabelInfo date, Models.Response.OsdLabelInfo week)
                 {
                     return await SendRequestAsync<object>("/vms/deviceConfig/v1/modifyDeviceOsdInfo", new
                     {

@@ -7,6 +7,12 @@ namespace PELVAVIO.TPLINK.SDK.Models.Request
     /// </summary>
     public class ApiParam<T> where T : class
     {
+        public ApiParam(string method, T @params)
+        {
+            this.method = method;
+            this.@params = @params;
+        }
+
         public string? method { get; set; }
 
         /// <summary>
