@@ -1,7 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using PELVAVIO.TPLINK.SDK;
 using Platform;
 using Xunit;
@@ -43,6 +48,20 @@ namespace Sdk.Tests
         {
             Client.httpClientFactory = new ServiceCollection().AddHttpClient().BuildServiceProvider().GetRequiredService<IHttpClientFactory>();
             Client.option = Option;
+        }
+
+        /// <summary>
+        /// Reads parts of a device module through the passthrough get, which SdkClient offers for
+        /// some modules only; the call is signed with the SDK's own Common.GenSignData.
+        /// </summary>
+        protected async Task<JObject> PassthroughGetAsync(string deviceIndex, string module, params string[] names)
+        {
+            const string path = "/tums/devConfig/v1/passthrough";
+            var body = new { deviceIndex, paramInfo = new Dictionary<string, object> { ["method"] = "get", [module] = new { name = names } } };
+            using var client = new HttpClient { BaseAddress = new Uri(Option.BaseUrl) };
+            client.DefaultRequestHeaders.Add("X-Authorization", Common.GenSignData(path, Option, body));
+            var res = await client.PostAsync(path, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"));
+            return (JObject)JObject.Parse(await res.Content.ReadAsStringAsync())["result"]["responseData"][module];
         }
 
         public void Dispose()
