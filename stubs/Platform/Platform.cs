@@ -24,8 +24,13 @@ public class PlatformError(int code, string msg, JsonArray? failList = null) : E
 /// <summary>
 /// One call: its JSON body, its query and its raw bytes. A handler may set a fail list.
 /// </summary>
-public class Call(JsonObject body, IQueryCollection query, byte[] raw)
+public class Call(JsonObject body, IQueryCollection query, byte[] raw, string baseUrl)
 {
+    /// <summary>
+    /// The stand-in's own address, for the addresses that it hands out.
+    /// </summary>
+    public string BaseUrl { get; } = baseUrl;
+
     public JsonObject Body { get; } = body;
 
     public IQueryCollection Query { get; } = query;
@@ -63,6 +68,7 @@ public partial class Platform
         db = JsonNode.Parse(File.ReadAllText(Path.Combine(dir, "seed.json")))!.AsObject();
         AddResourceRoutes();
         AddDeviceConfigRoutes();
+        AddMediaRoutes();
     }
 
     /// <summary>
@@ -124,7 +130,7 @@ public partial class Platform
             {
                 throw new PlatformError(-10100, "JSON消息体格式错误");
             }
-            var call = new Call(body, ctx.Request.Query, isFile ? raw : Array.Empty<byte>());
+            var call = new Call(body, ctx.Request.Query, isFile ? raw : Array.Empty<byte>(), $"{ctx.Request.Scheme}://{ctx.Request.Host}");
             lock (db)
             {
                 var result = handler(call);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -62,6 +63,29 @@ namespace Sdk.Tests
             client.DefaultRequestHeaders.Add("X-Authorization", Common.GenSignData(path, Option, body));
             var res = await client.PostAsync(path, new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json"));
             return (JObject)JObject.Parse(await res.Content.ReadAsStringAsync())["result"]["responseData"][module];
+        }
+
+        /// <summary>
+        /// Writes a WAV file of silence (16-bit PCM) and returns its path.
+        /// </summary>
+        protected static string TempWav(string name, int sampleRate, short channels, int dataLength)
+        {
+            var path = Path.Combine(Path.GetTempPath(), name);
+            using var writer = new BinaryWriter(File.Create(path));
+            writer.Write(Encoding.ASCII.GetBytes("RIFF"));
+            writer.Write(36 + dataLength);
+            writer.Write(Encoding.ASCII.GetBytes("WAVEfmt "));
+            writer.Write(16);
+            writer.Write((short)1);
+            writer.Write(channels);
+            writer.Write(sampleRate);
+            writer.Write(sampleRate * channels * 2);
+            writer.Write((short)(channels * 2));
+            writer.Write((short)16);
+            writer.Write(Encoding.ASCII.GetBytes("data"));
+            writer.Write(dataLength);
+            writer.Write(new byte[dataLength]);
+            return path;
         }
 
         public void Dispose()

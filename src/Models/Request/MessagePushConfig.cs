@@ -10,7 +10,7 @@ namespace PELVAVIO.TPLINK.SDK.Models.Request
     public class MessagePushConfig
     {
         [JsonProperty("enterpriseId")]
-        public string EnterpriseId { get; set; } = string.Empty;
+        public string EnterpriseId { get; set; }
 
         [JsonProperty("serverUrl")]
         public string ServerUrl { get; set; } = string.Empty;
