@@ -720,6 +720,7 @@ namespace PELVAVIO.TPLINK.SDK
                 }
                 if (setting != null)
                 {
+                    setting.TaskId = res.Result.TaskId;
                     await EditTaskAsync(setting);
                 }
                 return res;

@@ -69,6 +69,7 @@ public partial class Platform
         AddResourceRoutes();
         AddDeviceConfigRoutes();
         AddMediaRoutes();
+        AddBroadcastRoutes();
     }
 
     /// <summary>
