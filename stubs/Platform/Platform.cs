@@ -70,6 +70,7 @@ public partial class Platform
         AddDeviceConfigRoutes();
         AddMediaRoutes();
         AddBroadcastRoutes();
+        AddLiveRoutes();
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ namespace PELVAVIO.TPLINK.SDK.Models.Response.Live
 {
     /// <summary>
     /// Live settings of a device plus its page state and stream URLs. StartTime and EndTime are
-    /// read as TimeSpan ticks, so a value of 600000000 gives 1 minute.
+    /// read as seconds since midnight, so a value of 30600 gives 08:30.
     /// </summary>
     public class DeviceLiveDetailInfo : LiveConfigParam
     {
@@ -31,11 +31,11 @@ namespace PELVAVIO.TPLINK.SDK.Models.Response.Live
         /// <summary>
         /// 获取开始时间
         /// </summary>
-        public TimeSpan StartTimeSpan { get => new TimeSpan(this.StartTime); }
+        public TimeSpan StartTimeSpan { get => TimeSpan.FromSeconds(this.StartTime); }
         /// <summary>
         /// 获取结束时间
         /// </summary>
-        public TimeSpan EndTimeSpan { get => new TimeSpan(this.EndTime); }
+        public TimeSpan EndTimeSpan { get => TimeSpan.FromSeconds(this.EndTime); }
         /// <summary>
         /// 一周内激活直播的天数
         /// </summary>
