@@ -9,6 +9,8 @@ namespace Platform;
 /// </summary>
 public partial class Platform
 {
+    private static readonly string[] Cameras = { "SURVEILLANCECAMERA", "VIDEO.SOLARPOWER" };
+
     private const string CameraSettings = """
     {
       "system": { "clock": { "time": 0 } },
@@ -75,23 +77,22 @@ public partial class Platform
 
     private static JsonObject DeviceDefaults(JsonObject device)
     {
-        switch (S(device, "deviceType"))
+        if (Cameras.Contains(S(device, "deviceType")))
         {
-            case "SURVEILLANCECAMERA" or "VIDEO.SOLARPOWER":
-                var camera = JsonNode.Parse(CameraSettings)!.AsObject();
-                camera["osd"]!["label_info_1"]!["text"] = S(device, "deviceName");
-                return camera;
-            case "NETWORKVIDEORECORDER":
-                var channels = Enumerable.Range(1, (int)Num(device["channels"]))
-                    .Select(i => new JsonObject { ["channelId"] = i, ["messagePushEnabled"] = true });
-                return new JsonObject
-                {
-                    ["system"] = new JsonObject { ["clock"] = new JsonObject { ["time"] = 0 } },
-                    ["channels"] = new JsonObject { ["list"] = ToArray(channels) },
-                };
-            default:
-                return new JsonObject();
+            var camera = JsonNode.Parse(CameraSettings)!.AsObject();
+            camera["osd"]!["label_info_1"]!["text"] = S(device, "deviceName");
+            return camera;
         }
+        if (S(device, "deviceType") != "NETWORKVIDEORECORDER")
+        {
+            return new JsonObject();
+        }
+        var channels = Enumerable.Range(1, (int)Num(device["channels"])).Select(i => new JsonObject { ["channelId"] = i, ["messagePushEnabled"] = true });
+        return new JsonObject
+        {
+            ["system"] = new JsonObject { ["clock"] = new JsonObject { ["time"] = 0 } },
+            ["channels"] = new JsonObject { ["list"] = ToArray(channels) },
+        };
     }
 
     private static JsonObject ListItem(JsonObject module, string key, long value, int code, string msg) =>

@@ -9,7 +9,6 @@ namespace Platform;
 /// </summary>
 public partial class Platform
 {
-    private static readonly string[] Cameras = { "SURVEILLANCECAMERA", "VIDEO.SOLARPOWER" };
     private readonly Dictionary<string, JsonObject> captures = new();
 
     private JsonObject Camera(string? deviceIndex)
