@@ -1,3 +1,4 @@
+// Part of the platform stand-in (see Platform.cs): its broadcast paths.
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json.Nodes;

@@ -1,3 +1,4 @@
+// Part of the platform stand-in (see Platform.cs): its message, voice and video paths.
 using System.Globalization;
 using System.Text;
 using System.Text.Json.Nodes;

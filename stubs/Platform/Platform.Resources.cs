@@ -1,3 +1,4 @@
+// Part of the platform stand-in (see Platform.cs): its enterprise, project, region and device paths.
 using System.Text.Json.Nodes;
 
 namespace Platform;

@@ -157,8 +157,8 @@ public partial class Platform
 
     /// <summary>
     /// The platform's signature: HMAC-SHA256 keyed by the secret key over the timestamp, then by
-    /// that over the path, then over "tp-link"; the last key signs the algorithm, timestamp,
-    /// "POST path tp-link_request" and the hex SHA-256 of the body, one per line.
+    /// that over the path, then over the service name; the last key signs the algorithm, the
+    /// timestamp, the credential scope and the hex SHA-256 of the body, one per line.
     /// </summary>
     private void CheckSignature(string header, string path, string body)
     {

@@ -35,7 +35,7 @@ namespace Sdk.Tests
         private static void CacheToken(AccessTokenInfo token)
         {
             var provider = (IServiceProvider)typeof(SdkClient).GetField("ServiceProvider", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var type = typeof(SdkClient).Assembly.GetType("PELVAVIO.TPLINK.SDK.Services.AccessTokenService");
+            var type = typeof(SdkClient).Assembly.GetType(typeof(SdkClient).Namespace + ".Services.AccessTokenService");
             type.GetProperty("AccessTokenInfo").SetValue(provider.GetService(type), token);
         }
 
