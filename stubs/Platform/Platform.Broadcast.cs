@@ -43,6 +43,14 @@ public partial class Platform
     private static JsonObject Failure(JsonObject? device, string id, string message) =>
         new() { ["devInfoId"] = id, ["devName"] = device == null ? id : S(device, "deviceName"), ["message"] = message };
 
+    private static bool Online(JsonObject? device) => device != null && Num(device["deviceStatus"]) == 1;
+
+    /// <summary>
+    /// A failure for each of the devices that is unknown or not online.
+    /// </summary>
+    private JsonArray OfflineFailures(IEnumerable<string> ids) =>
+        ToArray(ids.Select(id => (Id: id, Device: DeviceOrNull(id))).Where(x => !Online(x.Device)).Select(x => Failure(x.Device, x.Id, "设备离线")));
+
     private JsonObject TaskView(JsonObject task)
     {
         var audios = TaskAudios(task);
@@ -54,7 +62,7 @@ public partial class Platform
         view["audioNum"] = audios.Count;
         view["devNum"] = devices.Count;
         view["audioListStatus"] = audios.Count == 0 ? 1 : 0;
-        view["devListStatus"] = devices.Count == 0 || devices.Any(d => d == null || Num(d["deviceStatus"]) != 1) ? 1 : 0;
+        view["devListStatus"] = devices.Count == 0 || devices.Any(d => !Online(d)) ? 1 : 0;
         return view;
     }
 
@@ -448,7 +456,7 @@ public partial class Platform
             if (c.N("taskType") == 0)
             {
                 var maps = tasks.SelectMany(TaskMaps).Select(m => (Id: S(m, "devInfoId"), Device: DeviceOrNull(S(m, "devInfoId")))).ToList();
-                var failList = ToArray(maps.Select(x => x.Device == null || Num(x.Device["deviceStatus"]) != 1 ? Failure(x.Device, x.Id, "设备离线")
+                var failList = ToArray(maps.Select(x => !Online(x.Device) ? Failure(x.Device, x.Id, "设备离线")
                         : start && !On(c.Body["ignorePlaying"]) && x.Device["playing"] != null ? Failure(x.Device, x.Id, "设备正在播放")
                         : null).OfType<JsonObject>());
                 result["uuid"] = NewBatch(maps.Count, failList, new JsonObject { ["batchType"] = ProcessTask });
@@ -477,9 +485,7 @@ public partial class Platform
                 task!["status"] = 1;
                 task["lastExecuteTime"] = Now;
             }
-            var failList = ToArray(ids.Select(id => (Id: id, Device: DeviceOrNull(id))).Where(x => x.Device == null || Num(x.Device["deviceStatus"]) != 1)
-                .Select(x => Failure(x.Device, x.Id, "设备离线")));
-            return new JsonObject { ["uuid"] = NewBatch(ids.Count, failList, new JsonObject { ["batchType"] = ProcessTask }) };
+            return new JsonObject { ["uuid"] = NewBatch(ids.Count, OfflineFailures(ids), new JsonObject { ["batchType"] = ProcessTask }) };
         };
 
         List<JsonObject> Speakers(Call c)
@@ -516,7 +522,7 @@ public partial class Platform
                 speaker["volume"] = c.N("volume");
                 speaker["audioSwitch"] = c.N("audioSwitch");
             }
-            var failList = ToArray(speakers.Where(d => Num(d["deviceStatus"]) != 1).Select(d => Failure(d, S(d, "deviceIndex"), "设备离线")));
+            var failList = OfflineFailures(speakers.Select(d => S(d, "deviceIndex")));
             var list = ToArray(speakers.Select(d => Pick(d, "deviceIndex", "deviceName", "deviceType", "deviceStatus")));
             return NewBatch(speakers.Count, failList, new JsonObject { ["batchType"] = "speaker", ["list"] = list });
         };
@@ -533,10 +539,10 @@ public partial class Platform
         routes["/tums/broadcastDeviceManager/v1/tryPlay"] = c =>
         {
             var speakers = Speakers(c);
-            c.FailList = ToArray(speakers.Where(d => Num(d["deviceStatus"]) != 1).Select(d => Failure(d, S(d, "deviceIndex"), "设备离线")));
+            c.FailList = OfflineFailures(speakers.Select(d => S(d, "deviceIndex")));
             return new JsonObject
             {
-                ["list"] = ToArray(speakers.Where(d => Num(d["deviceStatus"]) == 1).Select(d => Pick(d, "deviceIndex", "deviceName", "deviceType", "deviceStatus"))),
+                ["list"] = ToArray(speakers.Where(Online).Select(d => Pick(d, "deviceIndex", "deviceName", "deviceType", "deviceStatus"))),
             };
         };
 
