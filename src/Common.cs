@@ -81,7 +81,7 @@ namespace PELVAVIO.TPLINK.SDK
         /// <returns></returns>
         public static byte[] HMACSHA256Encrypt(string data, byte[] secretKey)
         {
-            HMACSHA256 hmac = new HMACSHA256(secretKey);
+            using HMACSHA256 hmac = new HMACSHA256(secretKey);
             return hmac.ComputeHash(Encoding.UTF8.GetBytes(data));
         }
         // Hmac签名
@@ -100,23 +100,24 @@ namespace PELVAVIO.TPLINK.SDK
         /// </summary>
         /// <param name="str"></param>
         /// <param name="key"></param>
-        /// <returns></returns>
+        /// <returns>Base64 of a random 16-byte IV followed by the ciphertext.</returns>
         public static string AesEncrypt(string str, string key)
         {
             Byte[] toEncryptArray = Encoding.UTF8.GetBytes(str);
+            var iv = RandomNumberGenerator.GetBytes(16);
             var m_strEncrypt = new RijndaelManaged
             {
                 Key = Encoding.UTF8.GetBytes(key),
-                IV = new byte[16],
+                IV = iv,
                 Mode = CipherMode.CBC,
                 Padding = PaddingMode.ISO10126,
             }.CreateEncryptor().TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length); ;
-            return Convert.ToBase64String(m_strEncrypt, 0, m_strEncrypt.Length);
+            return Convert.ToBase64String(iv.Concat(m_strEncrypt).ToArray());
         }
         /// <summary>
         /// Aes解密
         /// </summary>
-        /// <param name="str"></param>
+        /// <param name="str">Base64 of the IV followed by the ciphertext, as AesEncrypt writes it.</param>
         /// <param name="key"></param>
         /// <returns></returns>
         public static string AesDecrypt(string str, string key)
@@ -126,10 +127,10 @@ namespace PELVAVIO.TPLINK.SDK
             var m_strDecrypt = new RijndaelManaged
             {
                 Key = Encoding.UTF8.GetBytes(key),
-                IV = new byte[16],
+                IV = toEncryptArray.Take(16).ToArray(),
                 Mode = CipherMode.CBC,
                 Padding = PaddingMode.ISO10126,
-            }.CreateDecryptor().TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            }.CreateDecryptor().TransformFinalBlock(toEncryptArray, 16, toEncryptArray.Length - 16);
             return Encoding.UTF8.GetString(m_strDecrypt);
         }
 
@@ -242,7 +243,8 @@ Final Sign = Crypto.HmacSHA256(String To Sign, Secret Signing).toString()");
         public static string GetDescription(this Enum em)
         {
             FieldInfo info = em.GetType().GetField(em.ToString());
-            return info.GetDescription();
+            // A value with no named field (a cast number or a flags combination) gives its text.
+            return info == null ? em.ToString() : info.GetDescription();
         }
         /// <summary>
         /// 获取类属性的Description属性描述
@@ -285,7 +287,7 @@ Final Sign = Crypto.HmacSHA256(String To Sign, Secret Signing).toString()");
             IEnumerable<KeyValuePair<string, object>> properties = 
                 obj.GetType().GetProperties()
                 .Select(property => new KeyValuePair<string, object>(property.Name, property.GetValue(obj)));
-            return prefix + string.Join("&", properties.Select(m => $"{m.Key}={m.Value}"));
+            return prefix + string.Join("&", properties.Select(m => $"{m.Key}={Uri.EscapeDataString($"{m.Value}")}"));
         }
     }
 }

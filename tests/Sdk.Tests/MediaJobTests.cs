@@ -39,8 +39,9 @@ namespace Sdk.Tests
         [Fact]
         public async Task Voice_upload_stores_the_file()
         {
-            var uploaded = await SdkClient.Voice.UploadVoiceAsync("p-100", "client01", "notice.wav", TempWav("notice.wav", 16000, 2, 3200));
+            var uploaded = await SdkClient.Voice.UploadVoiceAsync("p-100", "client01", "Q&A notice+1.wav", TempWav("notice.wav", 16000, 2, 3200));
             Assert.True(uploaded.IsSuccess, uploaded.FormatMsg);
+            Assert.Contains("Q&A notice+1.wav", (await SdkClient.Voice.GetListAsync("p-100")).Result.VoiceFileList.Select(v => v.Text));
             Assert.EndsWith(uploaded.Result.FileId + ".wav", uploaded.Result.VoiceUrl);
             Assert.True(uploaded.Result.ExpireTime > 0);
 

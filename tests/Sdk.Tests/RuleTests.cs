@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using PELVAVIO.TPLINK.SDK;
 using PELVAVIO.TPLINK.SDK.Models.Request;
@@ -42,6 +43,10 @@ namespace Sdk.Tests
             Assert.NotEqual(json, cipher);
             Assert.Equal(json, Common.AesDecrypt(cipher, key));
             Assert.NotEqual(json, SafeDecrypt(cipher, "fedcba9876543210"));
+            // The same text encrypts differently each time, from its first block on.
+            var again = Common.AesEncrypt(json, key);
+            Assert.NotEqual(Convert.FromBase64String(cipher).Take(16), Convert.FromBase64String(again).Take(16));
+            Assert.Equal(json, Common.AesDecrypt(again, key));
         }
 
         private static string SafeDecrypt(string cipher, string key)
