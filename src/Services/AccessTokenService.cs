@@ -20,10 +20,11 @@ namespace PELVAVIO.TPLINK.SDK.Services
         }
 
         /// <summary>
-        /// The getter blocks on LoadAsync, so every read may hit disk or the network; the setter
-        /// writes the file through Save.
+        /// The getter runs LoadAsync on the thread pool and blocks until it ends, so every read may
+        /// hit disk or the network, and a caller's synchronization context is never waited on; the
+        /// setter writes the file through Save.
         /// </summary>
-        public AccessTokenInfo AccessTokenInfo { get => LoadAsync().Result; set => Save(value); }
+        public AccessTokenInfo AccessTokenInfo { get => Task.Run(LoadAsync).Result; set => Save(value); }
 
         /// <summary>
         /// On success the new token is written to disk through the property setter before it is

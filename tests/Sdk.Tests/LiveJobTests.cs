@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using PELVAVIO.TPLINK.SDK;
 using PELVAVIO.TPLINK.SDK.Models.Request.Live;
@@ -123,6 +124,30 @@ namespace Sdk.Tests
                 Assert.NotEqual(spoiled, cached);
                 Assert.DoesNotContain(token.AccessToken, cached);
                 Assert.DoesNotContain("accessToken", cached);
+            }
+        }
+
+        [Fact]
+        public void A_token_is_read_from_a_thread_whose_context_waits_for_it()
+        {
+            AccessTokenInfo token = null;
+            var ui = new Thread(() =>
+            {
+                SynchronizationContext.SetSynchronizationContext(new BlockedThreadContext());
+                token = SdkClient.GetAccessToken();
+            }) { IsBackground = true };
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(10)));
+            Assert.False(token.IsExpired);
+        }
+
+        /// <summary>
+        /// The context of a UI thread that is blocked: nothing posted to it runs while it waits.
+        /// </summary>
+        private class BlockedThreadContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state)
+            {
             }
         }
 
