@@ -464,6 +464,11 @@ namespace PELVAVIO.TPLINK.SDK
                 {
                     //下一页
                     var moreVideos = await GetVideoOfDayAsync(deviceIndex, searchDay, endIdx + 1, endIdx + 1 + (endIdx - startIdx));
+                    // A failed later page is returned as it is: its code and message, no videos.
+                    if (!moreVideos.IsSuccess)
+                    {
+                        return moreVideos;
+                    }
                     videos.AddRange(moreVideos.Result.Videos);
                     // userId is taken from the last page fetched, overwriting the first page's
                     // value.
@@ -951,13 +956,17 @@ namespace PELVAVIO.TPLINK.SDK
             {
                 // This polls the batch progress for uuid. Status above 0 means still running and
                 // is polled again every 200 ms. Below 0 is returned at once. 0 means finished.
-                // There is no attempt limit, and res.Result is read without checking IsSuccess.
+                // There is no attempt limit. A failed poll is returned at once.
                 var res = await SendRequestAsync<ExecuteProgressInfo>("/tums/broadcastManager/v1/getExecuteProgress", new
                 {
                     projectId,
                     uuid,
                     batchType,
                 });
+                if (!res.IsSuccess)
+                {
+                    return res;
+                }
                 // There is no attempt limit. Polling continues while the server reports a positive
                 // status.
                 if (res.Result.Status > 0)
@@ -1028,6 +1037,10 @@ namespace PELVAVIO.TPLINK.SDK
                 // conversion step, and the transcode wait below uses the uuid the save call
                 // returns.
                 res = await SendRequestAsync<UuidInfo>("/tums/broadcastManager/v2/saveTextToSpeech", param);
+                if (!res.IsSuccess)
+                {
+                    return res;
+                }
 
                 // The transcode wait result is ignored, and the save response is returned.
                 await AwaitExecuteProgressCompletedAsync(projectId, res.Result.Uuid, BatchProgressTypeEnums.PROGRESS_TRANSCODE);
@@ -1115,8 +1128,12 @@ namespace PELVAVIO.TPLINK.SDK
                 { "audioList",audioList }
                 };
                 if (!String.IsNullOrEmpty(regionId)) { param.Add("regionId", regionId); }
-                // The batch uuid for the wait is read from res.Result without checking IsSuccess.
+                // A failed set is returned as it is, with no wait.
                 var res = await SendRequestAsync<UuidInfo>("/tums/broadcastManager/v1/setTaskAudioList", param);
+                if (!res.IsSuccess)
+                {
+                    return res;
+                }
                 // The method waits for the merge-audio batch to finish but returns the original
                 // set response, not the progress result.
                 await AwaitExecuteProgressCompletedAsync(projectId, res.Result.Uuid, BatchProgressTypeEnums.PROGRESS_MERGE_AUDIO);
@@ -1219,6 +1236,10 @@ namespace PELVAVIO.TPLINK.SDK
             };
                 if (!String.IsNullOrEmpty(regionId)) { param.Add("regionId", regionId); }
                 var res = await SendRequestAsync<ExecuteTaskResultInfo>("/tums/broadcastManager/v2/executeTask", param);
+                if (!res.IsSuccess)
+                {
+                    return res;
+                }
 
                 // The wait result is ignored, and the executeTask response is returned.
                 await AwaitExecuteProgressCompletedAsync(projectId, res.Result.Uuid, BatchProgressTypeEnums.PROGRESS_PROCESS_TASK);
@@ -1241,6 +1262,10 @@ namespace PELVAVIO.TPLINK.SDK
                 // setStatus 1 and its PushUrl is written to the console. The second call has
                 // setStatus 0, and its response is what the method returns.
                 var res = await SendRequestAsync<ExecuteTaskResultInfo>("/tums/broadcastManager/v2/executeTask", param);
+                if (!res.IsSuccess)
+                {
+                    return res;
+                }
                 Console.WriteLine(res.Result.PushUrl);
                 // The same dictionary is reused, so only setStatus differs between the two
                 // requests.
@@ -1264,6 +1289,10 @@ namespace PELVAVIO.TPLINK.SDK
                 if (taskType == TaskTypeEnums.IMMEDIATE_TASK) { param.Add("ignorePlaying", ignorePlaying); }
                 if (taskType == TaskTypeEnums.SPEAK_TASK) { param.Add("protocol", protocol); }
                 var res = await SendRequestAsync<ExecuteTaskResultInfo>("/tums/broadcastManager/v2/executeTask", param);
+                if (!res.IsSuccess)
+                {
+                    return res;
+                }
                 // Immediate tasks wait for the PROGRESS_PROCESS_TASK batch. That wait result is
                 // ignored and the executeTask response is returned.
                 if (taskType == TaskTypeEnums.IMMEDIATE_TASK)
@@ -1651,6 +1680,11 @@ namespace PELVAVIO.TPLINK.SDK
                 while (i < totalSize)
                 {
                     var res = await GetListAsync(projectId, type, regionId, status, keyword, page, 1000);
+                    // A failed page is returned as it is, with its code and message.
+                    if (!res.IsSuccess)
+                    {
+                        return res;
+                    }
                     if (page == 1)
                     {
                         // With Total 0 the loop ends after the first request. The first page's

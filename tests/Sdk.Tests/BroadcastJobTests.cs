@@ -78,6 +78,7 @@ namespace Sdk.Tests
 
             var empty = await Broadcast.TextToSpeechAsync(P, " ", "nothing");
             Assert.Contains(nameof(SdkResultCodeEnums.文字转语音文本不合法), empty.Msg);
+            Assert.Equal(SdkResultCodeEnums.非法参数, (await Broadcast.TextToSpeechAsync(P, "No name", "")).Error_code);
         }
 
         [Fact]
@@ -106,6 +107,7 @@ namespace Sdk.Tests
             var progress = await Broadcast.AwaitExecuteProgressCompletedAsync(P, run.Result.Uuid, BatchProgressTypeEnums.PROGRESS_PROCESS_TASK);
             Assert.Equal((0, 2, 1, 1), (progress.Result.Status, progress.Result.TotalNum, progress.Result.SuccessNum, progress.Result.FailNum));
             Assert.Equal("spk-02", Assert.Single(progress.FailList).Value<string>("devInfoId"));
+            Assert.Equal(SdkResultCodeEnums.无效ID, (await Broadcast.AwaitExecuteProgressCompletedAsync(P, "no-such-batch", BatchProgressTypeEnums.PROGRESS_PROCESS_TASK)).Error_code);
         }
 
         [Fact]
@@ -118,6 +120,7 @@ namespace Sdk.Tests
             Assert.False(string.IsNullOrEmpty(set.Result.Uuid));
             Assert.Equal("a-2", Assert.Single((await Broadcast.GetTaskAudioListAsync(P, "t-1")).Result.AudioList).AudioId);
             Assert.Equal("a-2", Assert.Single((await Broadcast.GetTaskAudioListAsync(P, "t-4")).Result.AudioList).AudioId);
+            Assert.Equal(SdkResultCodeEnums.无效ID, (await Broadcast.SetTaskAudioListAsync(P, new[] { "t-9" }, TaskTypeEnums.TIMED_TASK, new[] { "a-2" })).Error_code);
         }
 
         [Fact]
@@ -156,6 +159,12 @@ namespace Sdk.Tests
             Assert.True(withList.IsSuccess, withList.FormatMsg);
             var missing = await Broadcast.ExecuteTaskWithDevListAsync(P, new[] { new TaskWithDevListParam { TaskId = "t-9", DevList = new[] { "spk-01" } } });
             Assert.Equal("任务[t-9]执行失败", missing.Msg);
+
+            // A run of an unknown task returns the platform's error.
+            Assert.Equal(SdkResultCodeEnums.无效ID, (await Broadcast.ExecuteImmediateTaskAsync(P, new[] { "t-9" })).Error_code);
+            Assert.Equal(SdkResultCodeEnums.无效ID, (await Broadcast.ExecuteSpeakTaskAsync(P, new[] { "t-9" })).Error_code);
+            Assert.Equal(SdkResultCodeEnums.无效ID, (await Broadcast.ExecuteTaskAsync(P, new[] { "t-9" }, TaskTypeEnums.IMMEDIATE_TASK, 1)).Error_code);
+            Assert.Equal(SdkResultCodeEnums.无效ID, (await Broadcast.ExecuteTaskAsync(P, new[] { "t-9" }, TaskTypeEnums.SPEAK_TASK, 1)).Error_code);
         }
 
         [Fact]

@@ -80,6 +80,7 @@ namespace Sdk.Tests
             Assert.Equal(5, page.Total);
             Assert.Equal(new[] { "cam-02", "spk-01" }, page.List.Select(d => d.DeviceIndex));
             Assert.Equal(5, (await SdkClient.Device.GetAllListAsync("p-100")).Result.List.Count);
+            Assert.Equal(SdkResultCodeEnums.项目不存在, (await SdkClient.Device.GetAllListAsync("p-999")).Error_code);
         }
 
         [Fact]
