@@ -282,7 +282,7 @@ namespace PELVAVIO.TPLINK.SDK
                 {
                     criteria = new
                     {
-                        enterprieId = enterpriseId,
+                        enterpriseId,
                         siteId = projectId
                     },
                     applyCriteria = new

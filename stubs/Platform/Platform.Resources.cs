@@ -158,7 +158,7 @@ public partial class Platform
             var criteria = c.Body["criteria"] as JsonObject;
             if (criteria != null)
             {
-                CheckEnterprise(Str(criteria["enterprieId"]));
+                CheckEnterprise(Str(criteria["enterpriseId"]));
             }
             var projectId = S(Project(Str(criteria?["siteId"] ?? param["projectId"])), "projectId");
             var keywordBody = c.Body["applyCriteria"] ?? c.Body["keyword"];
