@@ -133,9 +133,11 @@ namespace PELVAVIO.TPLINK.SDK
 
             while (!querySuccess)
             {
-                // At most three queries are made, with no delay between them; if none reports
-                // every record succeeded, the generic error below is returned.
+                // At most three queries are made, each after a one-second wait so that the
+                // platform has time to process the records; if none reports every record
+                // succeeded, the generic error below is returned.
                 if (currentCount == maxQuertCount) break;
+                await Task.Delay(1000);
 
                 RspUploadResult queryRsp = await QueryBatchTaskAsync(rspOperateResult.BatchID);
                 currentCount++;
@@ -189,6 +191,8 @@ namespace PELVAVIO.TPLINK.SDK
             while (!querySuccess)
             {
                 if (currentCount == maxQuertCount) break;
+                // As above, each query waits a second for the platform to process the records.
+                await Task.Delay(1000);
 
                 RspUploadResult queryRsp = await QueryBatchTaskAsync(rspOperateResult.BatchID);
                 currentCount++;
