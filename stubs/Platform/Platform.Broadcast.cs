@@ -23,8 +23,6 @@ public partial class Platform
 
     private readonly Dictionary<string, JsonObject> uploads = new();
 
-    private string ProjectId(Call c) => S(Project(c.S("projectId")), "projectId");
-
     private JsonObject Task(string? projectId, string? taskId) =>
         Items("tasks").FirstOrDefault(t => S(t, "projectId") == projectId && S(t, "taskId") == taskId) ?? throw new PlatformError(-80304, "无效ID");
 
@@ -36,14 +34,10 @@ public partial class Platform
 
     private static List<JsonObject> TaskMaps(JsonObject task) => (task["devices"] ??= new JsonArray()).AsArray().Select(n => n!.AsObject()).ToList();
 
-    private JsonObject? DeviceOrNull(string? deviceIndex) => Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == deviceIndex);
-
     private string RegionName(string regionId) => Items("regions").Where(r => S(r, "regionId") == regionId).Select(r => S(r, "regionName")).FirstOrDefault() ?? "";
 
     private static JsonObject Failure(JsonObject? device, string id, string message) =>
         new() { ["devInfoId"] = id, ["devName"] = device == null ? id : S(device, "deviceName"), ["message"] = message };
-
-    private static bool Online(JsonObject? device) => device != null && Num(device["deviceStatus"]) == 1;
 
     /// <summary>
     /// A failure for each of the devices that is unknown or not online.
@@ -405,7 +399,7 @@ public partial class Platform
             var failList = new JsonArray();
             foreach (var id in (c.Body["devList"] as JsonArray ?? new JsonArray()).Select(n => Str(n?["devInfoId"]) ?? ""))
             {
-                var device = Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == id && S(d, "projectId") == projectId);
+                var device = DeviceOrNull(id, projectId);
                 var message = device == null ? "设备不存在"
                     : S(device, "deviceType") != Speaker ? "非广播设备"
                     : TaskMaps(task).Any(m => S(m, "devInfoId") == id) ? "设备已在任务中"
@@ -550,7 +544,7 @@ public partial class Platform
         JsonObject AudioDevice(Call c)
         {
             var projectId = ProjectId(c);
-            var speaker = Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == c.S("audioDevInfoId") && S(d, "projectId") == projectId);
+            var speaker = DeviceOrNull(c.S("audioDevInfoId"), projectId);
             return speaker != null && S(speaker, "deviceType") == Speaker ? speaker : throw new PlatformError(-111001, "云广播设备不存在");
         }
         List<JsonObject> Unions(JsonObject speaker) => Items("unionMaps").Where(u => S(u, "audioDevInfoId") == S(speaker, "deviceIndex")).ToList();
@@ -580,7 +574,7 @@ public partial class Platform
             var failList = new JsonArray();
             foreach (var id in (c.Body["devUnionList"] as JsonArray ?? new JsonArray()).Select(n => Str(n?["devInfoId"]) ?? ""))
             {
-                var device = Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == id && S(d, "projectId") == S(speaker, "projectId"));
+                var device = DeviceOrNull(id, S(speaker, "projectId"));
                 var message = device == null ? "设备不存在"
                     : !Cameras.Contains(S(device, "deviceType")) ? "非视频设备"
                     : Unions(speaker).Any(u => S(u, "devInfoId") == id) ? "设备已联动"
@@ -639,7 +633,7 @@ public partial class Platform
         {
             var projectId = ProjectId(c);
             var entries = (c.Body["list"] as JsonArray ?? new JsonArray()).Select(n => (Id: Str(n?["devInfoId"]) ?? "", Alarm: Num(n?["alarmType"]))).ToList();
-            var failList = ToArray(entries.Select(e => (Entry: e, Device: Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == e.Id && S(d, "projectId") == projectId)))
+            var failList = ToArray(entries.Select(e => (Entry: e, Device: DeviceOrNull(e.Id, projectId)))
                 .Select(x => x.Device == null ? Failure(null, x.Entry.Id, "设备不存在")
                     : !SupportedAlarms(x.Device).Contains((int)x.Entry.Alarm) ? Failure(x.Device, x.Entry.Id, "设备不支持该报警事件")
                     : Items("tasks").Any(t => Num(t["taskType"]) == 2 && S(t, "devInfoId") == x.Entry.Id && Num(t["alarmType"]) == x.Entry.Alarm) ? Failure(x.Device, x.Entry.Id, "联动任务已存在")

@@ -34,7 +34,7 @@ public partial class Platform
         {
             ["devId"] = S(device, "deviceIndex"),
             ["devName"] = S(device, "deviceName"),
-            ["deviceStatus"] = Num(device["deviceStatus"]) == 1 ? 1 : 0,
+            ["deviceStatus"] = Online(device) ? 1 : 0,
             ["liveStatus"] = Num(live["liveStatus"]),
             ["hlsId"] = $"hls/{S(device, "deviceId")}/av",
             ["htmlStatus"] = live["html"] == null ? 3 : 0,
@@ -134,7 +134,7 @@ public partial class Platform
         // Times are seconds since midnight; weekDays is the mask of LiveWeekDays.
         routes["/tums/live/v1/saveLiveConfig"] = c =>
         {
-            var device = Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == c.S("devId") && S(d, "projectId") == S(db, "currentProjectId"))
+            var device = DeviceOrNull(c.S("devId"), S(db, "currentProjectId"))
                 ?? throw new PlatformError(-80301, "设备不存在");
             var live = Live(device);
             if (c.N("startTime") < 0 || c.N("endTime") > 86400 || c.N("startTime") >= c.N("endTime") || c.N("weekDays") is < 0 or > 127)

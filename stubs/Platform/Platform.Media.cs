@@ -47,11 +47,11 @@ public partial class Platform
     private JsonObject SubmitCapture(Call c, string kind)
     {
         var device = Camera(c.S("deviceIndex"));
-        if (S(device, "projectId") != S(Project(c.S("projectId")), "projectId"))
+        if (S(device, "projectId") != ProjectId(c))
         {
             throw new PlatformError(-80301, "设备不存在");
         }
-        if (Num(device["deviceStatus"]) != 1)
+        if (!Online(device))
         {
             throw new PlatformError(-20571, "设备离线");
         }
@@ -90,7 +90,7 @@ public partial class Platform
     {
         routes["/nms/alarm/v2/getAlarmCfgList"] = c =>
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             return ToArray(Items("alarmConfigs").Where(a => S(a, "projectId") == projectId).Select(a => Pick(a, "alarmCfgId", "alarmCfgName", "alarmType")));
         };
 
@@ -160,7 +160,7 @@ public partial class Platform
         // An id that the project doesn't hold answers with its error code in place of the file.
         routes["/vms/file/v1/getVoiceLocations"] = c =>
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             return new JsonObject
             {
                 ["voiceFileList"] = ToArray(Strs(c.Body["fileIdList"]).Select(id =>
@@ -169,7 +169,7 @@ public partial class Platform
         };
         routes["/vms/file/v1/deleteVoices"] = c =>
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             var failed = new JsonArray();
             foreach (var id in Strs(c.Body["fileIdList"]))
             {

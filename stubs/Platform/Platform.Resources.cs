@@ -22,6 +22,16 @@ public partial class Platform
 
     private JsonObject Device(string? deviceIndex) => Find("devices", "deviceIndex", deviceIndex, -80301, "设备不存在");
 
+    private string ProjectId(Call c) => S(Project(c.S("projectId")), "projectId");
+
+    /// <summary>
+    /// The device, if it is known (and, when a project is given, in that project).
+    /// </summary>
+    private JsonObject? DeviceOrNull(string? deviceIndex, string? projectId = null) =>
+        Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == deviceIndex && (projectId == null || S(d, "projectId") == projectId));
+
+    private static bool Online(JsonObject? device) => device != null && Num(device["deviceStatus"]) == 1;
+
     /// <summary>
     /// The devices listed under the first of the keys that the body holds. One that is unknown
     /// (or outside the project, when one is given) fails the whole call, with a fail list.
@@ -29,8 +39,7 @@ public partial class Platform
     private List<JsonObject> Devices(JsonObject body, string? projectId, params string[] keys)
     {
         var ids = Strs(keys.Select(k => body[k]).FirstOrDefault(n => n != null));
-        var found = ids.Select(id => Items("devices").FirstOrDefault(d => S(d, "deviceIndex") == id
-            && (projectId == null || S(d, "projectId") == projectId))).ToList();
+        var found = ids.Select(id => DeviceOrNull(id, projectId)).ToList();
         var unknown = ids.Where((id, i) => found[i] == null).ToList();
         if (unknown.Count > 0)
         {
@@ -47,7 +56,7 @@ public partial class Platform
         var devices = Items("devices").Where(d => S(d, "projectId") == S(project, "projectId")).ToList();
         var view = Pick(project, "projectId", "projectName", "createTime");
         view["deviceNum"] = devices.Count;
-        view["onlineNum"] = devices.Count(d => Num(d["deviceStatus"]) == 1);
+        view["onlineNum"] = devices.Count(Online);
         return view;
     }
 
@@ -85,7 +94,7 @@ public partial class Platform
             {
                 ["projectNum"] = Arr("projects").Count,
                 ["deviceNum"] = devices.Count,
-                ["onlineNum"] = devices.Count(d => Num(d["deviceStatus"]) == 1),
+                ["onlineNum"] = devices.Count(Online),
             };
         };
         routes["/tums/open-api/v1/createAccessToken"] = c =>
@@ -110,7 +119,7 @@ public partial class Platform
         routes["/tums/resource/v2/getProjectDetails"] = c => ProjectView(Project(c.S("projectId")));
         routes["/tums/resource/v2/setCurrentProject"] = c =>
         {
-            db["currentProjectId"] = S(Project(c.S("projectId")), "projectId");
+            db["currentProjectId"] = ProjectId(c);
             return null;
         };
         routes["/tums/deviceManager/v1/getDevAddConfig"] = c => Pick(Project(c.S("projectId")), "projectId", "useH265Encode");
@@ -123,7 +132,7 @@ public partial class Platform
         routes["/tums/resource/v2/getRegionAncestor"] = c => ToArray(Ancestors(Region(c.S("regionId"))).Select(RegionView));
         routes["/tums/resource/v2/getPagedRootRegions"] = c =>
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             return Page(Items("regions").Where(r => S(r, "projectId") == projectId && Num(r["parentId"]) == 0).Select(RegionView), c.Body);
         };
         routes["/tums/resource/v2/getPagedRegionChildren"] = c =>
@@ -146,7 +155,7 @@ public partial class Platform
 
         routes["/tums/deviceManager/v2/getProjectSimpleDeviceList"] = c =>
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             return Page(Items("devices").Where(d => S(d, "projectId") == projectId)
                 .Select(d => Pick(d, "deviceIndex", "deviceName", "deviceType", "deviceStatus")), c.Body);
         };
@@ -205,7 +214,7 @@ public partial class Platform
         // user name and password.
         routes["/tums/deviceManager/v1/bindDeviceByQrCode"] = c =>
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             var item = Find("inventory", "qrCode", c.S("qrCode"), -20530, "无法通过MAC和SN找到改设备");
             if (Items("devices").Any(d => S(d, "deviceIndex") == S(item, "deviceIndex")))
             {
@@ -230,7 +239,7 @@ public partial class Platform
         };
         JsonObject BySn(Call c)
         {
-            var projectId = S(Project(c.S("projectId")), "projectId");
+            var projectId = ProjectId(c);
             return Items("devices").FirstOrDefault(d => S(d, "sn") == c.S("sn") && S(d, "projectId") == projectId)
                 ?? throw new PlatformError(-80301, "设备不存在");
         }
