@@ -303,11 +303,7 @@ public partial class Platform
         routes["/tums/broadcastManager/v1/getExecuteProgress"] = c =>
         {
             ProjectId(c);
-            if (batches.GetValueOrDefault(c.S("uuid")) is not JsonObject batch || Str(batch["batchType"]) != c.N("batchType").ToString())
-            {
-                throw new PlatformError(-80304, "无效ID");
-            }
-            return PollBatch(c.S("uuid"));
+            return PollBatch(c.S("uuid"), c.N("batchType").ToString());
         };
 
         // Text to speech: the conversion is a batch, whose text the save turns into a named
@@ -324,10 +320,7 @@ public partial class Platform
         routes["/tums/broadcastManager/v2/saveTextToSpeech"] = c =>
         {
             var projectId = ProjectId(c);
-            if (batches.GetValueOrDefault(c.S("uuid")) is not JsonObject tts || Str(tts["batchType"]) != Tts.ToString())
-            {
-                throw new PlatformError(-80304, "无效ID");
-            }
+            var tts = Batch(c.S("uuid"), Tts.ToString());
             if (string.IsNullOrWhiteSpace(c.S("audioName")))
             {
                 throw new PlatformError(-20107, "非法参数");
@@ -522,11 +515,7 @@ public partial class Platform
         };
         routes["/tums/broadcastDeviceManager/v1/syncSetSpeakerIn"] = c =>
         {
-            if (batches.GetValueOrDefault(c.S("taskId")) is not JsonObject batch || Str(batch["batchType"]) != "speaker")
-            {
-                throw new PlatformError(-80304, "无效ID");
-            }
-            var progress = PollBatch(c.S("taskId"));
+            var progress = PollBatch(c.S("taskId"), "speaker");
             var status = Num(progress["status"]);
             return new JsonObject { ["list"] = progress["list"]!.DeepClone(), ["percent"] = status > 0 ? 50 : status < 0 ? -1 : 100 };
         };
@@ -623,11 +612,7 @@ public partial class Platform
         routes["/tums/alarm/v1/getSupportedAlarmEventsProgress"] = c =>
         {
             ProjectId(c);
-            if (batches.GetValueOrDefault(c.S("uuid")) is not JsonObject batch || Str(batch["batchType"]) != "events")
-            {
-                throw new PlatformError(-80304, "无效ID");
-            }
-            return PollBatch(c.S("uuid"));
+            return PollBatch(c.S("uuid"), "events");
         };
         routes["/tums/broadcastManager/v1/addUnionTask"] = c =>
         {

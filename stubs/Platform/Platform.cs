@@ -245,9 +245,15 @@ public partial class Platform
         return uuid;
     }
 
-    private JsonObject PollBatch(string uuid)
+    /// <summary>
+    /// The batch of that id, if it is of that type.
+    /// </summary>
+    private JsonObject Batch(string uuid, string batchType) =>
+        batches.GetValueOrDefault(uuid) is JsonObject batch && Str(batch["batchType"]) == batchType ? batch : throw new PlatformError(-80304, "无效ID");
+
+    private JsonObject PollBatch(string uuid, string batchType)
     {
-        var batch = batches.GetValueOrDefault(uuid) ?? throw new PlatformError(-80304, "无效ID");
+        var batch = Batch(uuid, batchType);
         var polls = Num(batch["polls"]);
         batch["polls"] = polls + 1;
         var result = (JsonObject)batch.DeepClone();
