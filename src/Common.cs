@@ -19,7 +19,7 @@ namespace PELVAVIO.TPLINK.SDK
         /// <returns></returns>
         public static long GetUnixTimestamp()
         {
-            return (long)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
         /// <summary>
         /// 时间 转换 时间戳
@@ -105,14 +105,14 @@ namespace PELVAVIO.TPLINK.SDK
         {
             Byte[] toEncryptArray = Encoding.UTF8.GetBytes(str);
             var iv = RandomNumberGenerator.GetBytes(16);
-            var m_strEncrypt = new RijndaelManaged
+            var encrypted = new RijndaelManaged
             {
                 Key = Encoding.UTF8.GetBytes(key),
                 IV = iv,
                 Mode = CipherMode.CBC,
                 Padding = PaddingMode.ISO10126,
-            }.CreateEncryptor().TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length); ;
-            return Convert.ToBase64String(iv.Concat(m_strEncrypt).ToArray());
+            }.CreateEncryptor().TransformFinalBlock(toEncryptArray, 0, toEncryptArray.Length);
+            return Convert.ToBase64String(iv.Concat(encrypted).ToArray());
         }
         /// <summary>
         /// Aes解密
@@ -122,16 +122,16 @@ namespace PELVAVIO.TPLINK.SDK
         /// <returns></returns>
         public static string AesDecrypt(string str, string key)
         {
-            Byte[] toEncryptArray = Convert.FromBase64String(str);
+            Byte[] toDecryptArray = Convert.FromBase64String(str);
 
-            var m_strDecrypt = new RijndaelManaged
+            var decrypted = new RijndaelManaged
             {
                 Key = Encoding.UTF8.GetBytes(key),
-                IV = toEncryptArray.Take(16).ToArray(),
+                IV = toDecryptArray.Take(16).ToArray(),
                 Mode = CipherMode.CBC,
                 Padding = PaddingMode.ISO10126,
-            }.CreateDecryptor().TransformFinalBlock(toEncryptArray, 16, toEncryptArray.Length - 16);
-            return Encoding.UTF8.GetString(m_strDecrypt);
+            }.CreateDecryptor().TransformFinalBlock(toDecryptArray, 16, toDecryptArray.Length - 16);
+            return Encoding.UTF8.GetString(decrypted);
         }
 
 
@@ -160,8 +160,8 @@ namespace PELVAVIO.TPLINK.SDK
             var secretDate = Common.HMACSHA256Encrypt(ts, option.SK);
             var secretService = Common.HMACSHA256Encrypt(apiName, secretDate);
             var secretSigning = HMACSHA256Encrypt("tp-link", secretService);
-            var fignalSign = Common.BytesToHex(HMACSHA256Encrypt(stringtosign, secretSigning)).ToLower();
-            string signData = $"Timestamp={ts},Nonce={nonce},AccessKey={option.AK},Signature={fignalSign},TerminalId={option.TerminalId}";
+            var finalSign = Common.BytesToHex(HMACSHA256Encrypt(stringtosign, secretSigning)).ToLower();
+            string signData = $"Timestamp={ts},Nonce={nonce},AccessKey={option.AK},Signature={finalSign},TerminalId={option.TerminalId}";
             if (debug)
             {
                 Console.WriteLine(@"计算哈希请求体 Hashed Canonical Request
@@ -199,7 +199,7 @@ Secret Signing = Crypto.HmacSHA256(""tp-link"", Secret Service)");
 
                 Console.WriteLine(@"最终签名 Fignal Sign
 Final Sign = Crypto.HmacSHA256(String To Sign, Secret Signing).toString()");
-                Console.WriteLine(fignalSign);
+                Console.WriteLine(finalSign);
                 Console.WriteLine("");
 
                 Console.WriteLine(@"最终请求头 X-Authorization
