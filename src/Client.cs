@@ -30,7 +30,7 @@ namespace PELVAVIO.TPLINK.SDK
             }
             if (option == null)
             {
-                throw new ArgumentNullException(nameof(httpClientFactory));
+                throw new ArgumentNullException(nameof(option));
             }
             // Each call builds a fresh client with its own default headers, so the per-request
             // X-Authorization header added by the caller never leaks into another request.
@@ -66,13 +66,9 @@ namespace PELVAVIO.TPLINK.SDK
             {
                 return SdkResult<T>.ErrResult(response.ReasonPhrase);
             }
-            // The content is read as a string and then deserialised again; with a buffered body
-            // both reads see the same payload.
-            var data = await response.Content.ReadAsStringAsync();
             // On a success status the body is deserialised as-is, so service-level failures arrive
             // through Error_code rather than as exceptions.
-            var result = await response.Content.ReadAsAsync<SdkResult<T>>();
-            return result;
+            return await response.Content.ReadAsAsync<SdkResult<T>>();
         }
         #endregion
 
@@ -112,7 +108,7 @@ namespace PELVAVIO.TPLINK.SDK
                 return await SendRequestAsync<EnterpriseResourceSummary>("/tums/console/v1/getEnterpriseResourceSummary", new
                 {
                     enterpriseId = option.EnterpriseId,
-                }); ;
+                });
             }
         }
         #endregion
