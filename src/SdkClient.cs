@@ -114,9 +114,7 @@ namespace PELVAVIO.TPLINK.SDK
                 throw new ArgumentNullException("option");
             }
 
-
-
-            HttpClient client = httpClientFactory?.CreateClient() ?? new HttpClient();
+            HttpClient client = httpClientFactory.CreateClient();
             // Endpoint paths are relative and are resolved against option.BaseUrl.
             client.BaseAddress = new Uri(option.BaseUrl);
             client.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue(MediaTypeNames.Application.Json));
@@ -222,8 +220,6 @@ namespace PELVAVIO.TPLINK.SDK
             }
         }
 
-
-
         public class Message
         {
             public static async Task<SdkResult<AlarmConfigInfo[]>> GetAlarmConfigListAsync(string projectId)
@@ -266,11 +262,6 @@ namespace PELVAVIO.TPLINK.SDK
                 return res;
             }
         }
-
-
-
-
-
 
         public class Voice
         {
@@ -369,10 +360,6 @@ namespace PELVAVIO.TPLINK.SDK
 
         }
 
-
-
-
-
         public class Video
         {
 
@@ -425,9 +412,6 @@ namespace PELVAVIO.TPLINK.SDK
                 });
             }
 
-
-
-
             /// <summary>
             /// 按条件搜索指定日的录像，根据日期区间请求视频资源
             /// </summary>
@@ -449,7 +433,7 @@ namespace PELVAVIO.TPLINK.SDK
                 // Both the transport flag and the server's Error_code must indicate success before
                 // Result is read. On failure, only the code and message are copied and Result
                 // stays null.
-                if (!res.IsSuccess || res.Error_code != 0)
+                if (!res.IsSuccess || res.Error_code != SdkResultCodeEnums.成功)
                 {
                     return new SdkResult<HistoryVideoInfo>() { Error_code = res.Error_code, Msg = res.Msg };
                 }
@@ -509,7 +493,7 @@ namespace PELVAVIO.TPLINK.SDK
 
                 // As in GetVideoOfDayAsync, both IsSuccess and a zero Error_code are required
                 // before Result is used.
-                if (!res.IsSuccess || res.Error_code != 0)
+                if (!res.IsSuccess || res.Error_code != SdkResultCodeEnums.成功)
                 {
                     return new SdkResult<HistoryVideoInfo>() { Error_code = res.Error_code, Msg = res.Msg };
                 }
@@ -528,8 +512,6 @@ namespace PELVAVIO.TPLINK.SDK
             /// <returns></returns>
             public static async Task<SdkResult<CaptureInfo>> CaptureAsync(string projectId, string deviceIndex)
             {
-
-
 
                 var res = await SendRequestAsync<CaptureInfo>("/vms/videoFetchManager/v1/submitLiveImgTask", new
                 {
@@ -589,10 +571,6 @@ namespace PELVAVIO.TPLINK.SDK
             public static async Task<SdkResult<CaptureInfo>> CapturePlaybackAsync(string projectId, string deviceIndex, string playbackDateTime)
             {
 
-
-
-
-
                 var res = await SendRequestAsync<CaptureInfo>("/vms/videoFetchManager/v1/submitPlaybackImgTask", new
                 {
                     projectId = projectId,
@@ -633,8 +611,6 @@ namespace PELVAVIO.TPLINK.SDK
                 return await GetCaptureImg(res.Result.TaskId);
             }
         }
-
-
 
         public class Broadcast
         {
@@ -741,8 +717,7 @@ namespace PELVAVIO.TPLINK.SDK
 
 
                 // The edit parameters are flattened into a dictionary before sending.
-                var p = Common.ToDictionary(param);
-                return await SendRequestAsync<object>("/tums/broadcastManager/v1/editTask", p);
+                return await SendRequestAsync<object>("/tums/broadcastManager/v1/editTask", Common.ToDictionary(param));
             }
 
             public static async Task<SdkResult<object>> DeleteTaskAsync(string projectId, TaskTypeEnums taskType, string[] taskIdList)
@@ -802,20 +777,20 @@ namespace PELVAVIO.TPLINK.SDK
 
                 var audioFileInfoList = audioFileList.Select(m =>
                 {
-                    var sn = Path.GetFileName(m);
+                    var fileName = Path.GetFileName(m);
                     if (!File.Exists(m))
                     {
-                        throw new FileNotFoundException(sn + " 文件不存在");
+                        throw new FileNotFoundException(fileName + " 文件不存在");
                     }
 
                     // The hash and the length come from the same open stream.
-                    using (FileStream open = File.OpenRead(m))
+                    using (FileStream stream = File.OpenRead(m))
                     {
                         return new AudioFileParam()
                         {
-                            AudioHash = Common.MD5Encrypt(open),
-                            Name = sn,
-                            Size = open.Length,
+                            AudioHash = Common.MD5Encrypt(stream),
+                            Name = fileName,
+                            Size = stream.Length,
                         };
                     }
                 }).ToList();
@@ -826,8 +801,6 @@ namespace PELVAVIO.TPLINK.SDK
                 { "audioList", audioFileInfoList },
             };
                 if (!String.IsNullOrEmpty(groupId)) { param.Add("groupId", groupId); }
-
-
 
                 //向平台检查是否上、并返回临死cos账户
                 var checkResult = await SendRequestAsync<AudioUploadResultInfo>("/tums/broadcastManager/v2/checkUploadAudio", param);
@@ -891,7 +864,6 @@ namespace PELVAVIO.TPLINK.SDK
                         COSXMLUploadTask.UploadTaskResult result =
                                     await transferManager.UploadAsync(uploadTask);
                         Console.WriteLine(result.GetResultInfo());
-                        string eTag = result.eTag;
                         // After UploadAsync returns, this waits in 100 ms steps until the progress
                         // callback has reported completed >= total. Only then is the file counted
                         // as finished.
@@ -984,8 +956,7 @@ namespace PELVAVIO.TPLINK.SDK
                 {
                     // Fail list entries are copied to the top-level FailList as JObjects. Entries
                     // that are not JObjects become empty JObjects, so the count is preserved.
-                    var failList = res.Result.FailList.Select(m => m as JObject ?? new JObject());
-                    res.FailList = failList == null ? null : failList.ToArray();
+                    res.FailList = res.Result.FailList.Select(m => m as JObject ?? new JObject()).ToArray();
                 }
 
                 return res;
@@ -1001,12 +972,6 @@ namespace PELVAVIO.TPLINK.SDK
             /// <returns></returns>
             public static async Task<SdkResult<UuidInfo>> TextToSpeechAsync(string projectId, string text, string audioName, string groupId = "")
             {
-
-
-
-
-
-
 
                 // Text to speech takes two steps. First the text is converted, tracked under the
                 // returned uuid with PROGRESS_TTS. Then the result is saved as a named audio and
@@ -1024,8 +989,6 @@ namespace PELVAVIO.TPLINK.SDK
                 // The wait result is ignored. The save request is sent after polling ends,
                 // whatever the final status was.
                 await AwaitExecuteProgressCompletedAsync(projectId, res.Result.Uuid, BatchProgressTypeEnums.PROGRESS_TTS);
-
-
 
                 var param = new Dictionary<string, object>() {
                     { "projectId", projectId },
@@ -1495,9 +1458,6 @@ namespace PELVAVIO.TPLINK.SDK
                     return res;
                 }
 
-
-
-
                 // The first call starts the job and returns only a uuid. The supported events are
                 // read from the progress endpoint.
                 var res = await SendRequestAsync<UuidInfo>("/tums/alarm/v1/getSupportedAlarmEvents", new
@@ -1530,10 +1490,10 @@ namespace PELVAVIO.TPLINK.SDK
 
 
                 //获取区域
-                var res1 = await SendRequestAsync<DeviceUnionAlarmTaskParam[]>("/tums/broadcastManager/v1/addUnionTask", param);
-                if (!res1.IsSuccess)
+                var addResult = await SendRequestAsync<DeviceUnionAlarmTaskParam[]>("/tums/broadcastManager/v1/addUnionTask", param);
+                if (!addResult.IsSuccess)
                 {
-                    return res1.ConvertTo<ExecuteProgressInfo>();
+                    return addResult.ConvertTo<ExecuteProgressInfo>();
                 }
 
                 // The new task is matched to its parameter by DevInfoId. Each device in
@@ -1543,8 +1503,8 @@ namespace PELVAVIO.TPLINK.SDK
                     // These keys go into one entry of the batchEditTask list.
                     IDictionary<string, object> p = new Dictionary<string, object>() {
                     { "projectId", projectId },
-                    { "taskId",  res1.Result.FirstOrDefault(x => x.DevInfoId == m.DevInfoId).TaskId},
-                    { "taskType", 2 },
+                    { "taskId",  addResult.Result.FirstOrDefault(x => x.DevInfoId == m.DevInfoId).TaskId},
+                    { "taskType", TaskTypeEnums.UNION_TASK },
                     { "loopType", m.LoopType },
                     { "loopTypeParam",m.LoopTypeParam},
 
@@ -1556,28 +1516,28 @@ namespace PELVAVIO.TPLINK.SDK
 
                 // The list is lazy and is enumerated when it is serialized for batchEditTask.
                 var list = unionTaskParams.Select(m => FindDevUnionInfo(m));
-                var res2 = await SendRequestAsync<object>("/tums/broadcastManager/v1/batchEditTask", new
+                var editResult = await SendRequestAsync<object>("/tums/broadcastManager/v1/batchEditTask", new
                 {
                     list
                 });
-                if (!res2.IsSuccess)
+                if (!editResult.IsSuccess)
                 {
-                    return res2.ConvertTo<ExecuteProgressInfo>();
+                    return editResult.ConvertTo<ExecuteProgressInfo>();
                 }
                 // All tasks created above receive the same single audio. The method returns that
                 // call's merge-audio progress.
-                return await SetUnionTaskAudioAsync(projectId, res1.Result.Select(m => m.TaskId).ToArray(), audioId, regionId);
+                return await SetUnionTaskAudioAsync(projectId, addResult.Result.Select(m => m.TaskId).ToArray(), audioId, regionId);
             }
 
             public static async Task<SdkResult<ExecuteProgressInfo>> SetUnionTaskAudioAsync(string projectId, string[] taskList, string audioId, string? regionId = null)
             {
-                // taskType is fixed at 2 here and in AddUnionTaskAsync, so union tasks use the
-                // same numeric type on both paths.
+                // taskType is fixed at UNION_TASK here and in AddUnionTaskAsync, so union tasks
+                // use the same type on both paths.
                 var param = new Dictionary<string, object>() {
                 {"projectId",projectId },
                 {"audioList",new string[]{audioId }},
                 { "taskList",taskList},
-                {"taskType",2 }
+                {"taskType",TaskTypeEnums.UNION_TASK }
             };
                 if (!String.IsNullOrEmpty(regionId)) { param.Add("regionId", regionId); }
                 // The audio is merged into every listed task. The call then waits on the
@@ -1906,10 +1866,10 @@ namespace PELVAVIO.TPLINK.SDK
                     public static async Task<SdkResult<object>> SetOsdChannelInfoAsync(string deviceIndex, string label1, bool showDate = true, bool showWeek = true, string label2 = "", string label3 = "", int label2X = 6300, int label3Y = 9166)
                     {
                         // Maps a bool to the "on"/"off" strings used by the OSD settings.
-                        static string get(bool show)
+                        static string GetSwitchValue(bool show)
                         {
                             return show ? "on" : "off";
-                        };
+                        }
 
                         // Label 1 is always enabled. Labels 2 and 3 are switched off when their
                         // text is empty. Label 3 defaults to the same y coordinate, 9166, as the
@@ -1934,11 +1894,11 @@ namespace PELVAVIO.TPLINK.SDK
                                     {
                                         x_coor = 5718,
                                         y_coor = 9166,
-                                        enabled = get(showDate),
+                                        enabled = GetSwitchValue(showDate),
                                     },
                                     week = new OsdLabelBase()
                                     {
-                                        enabled = get(showWeek)
+                                        enabled = GetSwitchValue(showWeek)
                                     },
                                     label_info_1 = new OsdLabelParam()
                                     {
@@ -2359,8 +2319,6 @@ namespace PELVAVIO.TPLINK.SDK
             }
         }
 
-       
-
         public class Project
         {
 
@@ -2643,8 +2601,6 @@ namespace PELVAVIO.TPLINK.SDK
                     deviceIndexArray
                 });
             }
-
-
 
         }
     }
