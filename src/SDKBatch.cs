@@ -128,7 +128,7 @@ namespace PELVAVIO.TPLINK.SDK
             // querySuccess is never set, so the loop ends either by the early return or by the
             // count check.
             bool querySuccess = false;
-            int maxQuertCount = 3;   //最大查询次数
+            int maxQueryCount = 3;   //最大查询次数
             int currentCount = 0;     //当前重试次数
 
             while (!querySuccess)
@@ -136,7 +136,7 @@ namespace PELVAVIO.TPLINK.SDK
                 // At most three queries are made, each after a one-second wait so that the
                 // platform has time to process the records; if none reports every record
                 // succeeded, the generic error below is returned.
-                if (currentCount == maxQuertCount) break;
+                if (currentCount == maxQueryCount) break;
                 await Task.Delay(1000);
 
                 RspUploadResult queryRsp = await QueryBatchTaskAsync(rspOperateResult.BatchID);
@@ -185,12 +185,12 @@ namespace PELVAVIO.TPLINK.SDK
             RspOperateResult rspOperateResult = rspBatchFile.ResultData.ToObject<RspOperateResult>();
 
             bool querySuccess = false;
-            int maxQuertCount = 3;   //最大查询次数
+            int maxQueryCount = 3;   //最大查询次数
             int currentCount = 0;     //当前重试次数
 
             while (!querySuccess)
             {
-                if (currentCount == maxQuertCount) break;
+                if (currentCount == maxQueryCount) break;
                 // As above, each query waits a second for the platform to process the records.
                 await Task.Delay(1000);
 

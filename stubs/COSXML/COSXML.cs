@@ -39,10 +39,10 @@ namespace COSXML
 
     public class CosXmlServer
     {
-        public CosXmlServer(CosXmlConfig config, QCloudCredentialProvider qcloudCredentailProvider)
+        public CosXmlServer(CosXmlConfig config, QCloudCredentialProvider credentialProvider)
         {
             Config = config;
-            CredentialProvider = qcloudCredentailProvider;
+            CredentialProvider = credentialProvider;
         }
 
         public CosXmlConfig Config { get; }
