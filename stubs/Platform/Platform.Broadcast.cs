@@ -70,7 +70,7 @@ public partial class Platform
     private JsonObject TaskList(Call c, long taskType)
     {
         var param = c.Body["param"] as JsonObject ?? new JsonObject();
-        var projectId = S(Project(Str(param["projectId"])), "projectId");
+        var projectId = ProjectId(Str(param["projectId"]));
         var list = Items("tasks").Where(t => S(t, "projectId") == projectId && Num(t["taskType"]) == taskType
                 && (!param.ContainsKey("regionId") || S(t, "regionId") == Str(param["regionId"]))
                 && Matches(t, Str(c.Body["keyword"]?["taskName"]), "taskName"))
@@ -185,7 +185,7 @@ public partial class Platform
         routes["/tums/broadcastManager/v1/getAudioByPage"] = c =>
         {
             var param = c.Body["param"] as JsonObject ?? new JsonObject();
-            var projectId = S(Project(Str(param["projectId"])), "projectId");
+            var projectId = ProjectId(Str(param["projectId"]));
             var tasks = Items("tasks").Where(t => S(t, "projectId") == projectId
                 && (!param.ContainsKey("taskId") || S(t, "taskId") == Str(param["taskId"]))
                 && (!param.ContainsKey("taskType") || Num(t["taskType"]) == Num(param["taskType"]))).ToList();
@@ -363,7 +363,7 @@ public partial class Platform
         routes["/tums/broadcastManager/v1/getTaskDevsByPage"] = c =>
         {
             var param = c.Body["param"] as JsonObject ?? new JsonObject();
-            var task = Task(S(Project(Str(param["projectId"])), "projectId"), Str(param["taskId"]));
+            var task = Task(ProjectId(Str(param["projectId"])), Str(param["taskId"]));
             var list = TaskMaps(task).Select(m => (Map: m, Device: DeviceOrNull(S(m, "devInfoId")))).Where(x => x.Device != null
                     && (!param.ContainsKey("devRegionId") || S(x.Device, "regionId") == Str(param["devRegionId"]))
                     && Matches(x.Device, Str(c.Body["keyword"]?["devName"]), "deviceName"))
@@ -654,7 +654,7 @@ public partial class Platform
         routes["/tums/broadcastManager/v1/batchEditTask"] = c =>
         {
             var edits = (c.Body["list"] as JsonArray ?? new JsonArray()).Select(n => n as JsonObject ?? new JsonObject())
-                .Select(e => (Edit: e, Task: Task(S(Project(Str(e["projectId"])), "projectId"), Str(e["taskId"])))).ToList();
+                .Select(e => (Edit: e, Task: Task(ProjectId(Str(e["projectId"])), Str(e["taskId"])))).ToList();
             if (edits.Any(e => Num(e.Task["taskType"]) != Num(e.Edit["taskType"])))
             {
                 throw new PlatformError(-20107, "非法参数");

@@ -59,12 +59,12 @@ public partial class Platform
         };
         routes["/tums/live/v1/getLiveList"] = c =>
         {
-            var projectId = S(Project(Str(c.Body["param"]?["projectId"])), "projectId");
+            var projectId = ProjectId(Str(c.Body["param"]?["projectId"]));
             return Page(LiveDevices(projectId, true).Where(d => Matches(d, Str(c.Body["keyword"]?["deviceName"]), "deviceName")).Select(LiveView), c.Body);
         };
         routes["/tums/live/v1/getDevIdListNotLive"] = c =>
         {
-            var projectId = S(Project(Str(c.Body["param"]?["projectId"])), "projectId");
+            var projectId = ProjectId(Str(c.Body["param"]?["projectId"]));
             return Page(LiveDevices(projectId, false).Where(d => Matches(d, Str(c.Body["keyword"]?["deviceName"]), "deviceName")).Select(d => new JsonObject
             {
                 ["devId"] = S(d, "deviceIndex"),

@@ -115,7 +115,7 @@ public partial class Platform
         // The raw body is the file (a WAV file); projectId, clientId and fileName ride in the query.
         routes["/vms/file/v2/uploadVoice"] = c =>
         {
-            var projectId = S(Project(c.Query["projectId"]), "projectId");
+            var projectId = ProjectId(c.Query["projectId"]);
             var clientId = c.Query["clientId"].ToString();
             if (clientId.Length is 0 or > 32 || !clientId.All(char.IsAsciiLetterOrDigit))
             {
@@ -152,7 +152,7 @@ public partial class Platform
         routes["/vms/file/v1/getVoiceListByPage"] = c =>
         {
             var param = c.Body["param"] as JsonObject ?? new JsonObject();
-            var projectId = S(Project(Str(param["rootProjectId"])), "projectId");
+            var projectId = ProjectId(Str(param["rootProjectId"]));
             var page = Page(Items("voices").Where(v => S(v, "projectId") == projectId && (!param.ContainsKey("type") || S(v, "type") == Str(param["type"])))
                 .Select(v => Pick(v, "fileId", "text")), c.Body);
             return new JsonObject { ["total"] = page["total"]!.DeepClone(), ["voiceFileList"] = page["list"]!.DeepClone() };
@@ -187,7 +187,7 @@ public partial class Platform
         routes["/vms/file/v1/playCustomAudio"] = c =>
         {
             var speaker = Device(c.S("deviceIndex"));
-            if (S(speaker, "deviceType") != "AUDIODEVICE.SPEAKER")
+            if (S(speaker, "deviceType") != Speaker)
             {
                 throw new PlatformError(-80393, "不存在支持该操作的设备");
             }

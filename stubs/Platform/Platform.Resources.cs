@@ -22,7 +22,12 @@ public partial class Platform
 
     private JsonObject Device(string? deviceIndex) => Find("devices", "deviceIndex", deviceIndex, -80301, "设备不存在");
 
-    private string ProjectId(Call c) => S(Project(c.S("projectId")), "projectId");
+    /// <summary>
+    /// The id of a known project; an unknown one answers -80202.
+    /// </summary>
+    private string ProjectId(string? projectId) => S(Project(projectId), "projectId");
+
+    private string ProjectId(Call c) => ProjectId(c.S("projectId"));
 
     /// <summary>
     /// The device, if it is known (and, when a project is given, in that project).
@@ -148,7 +153,7 @@ public partial class Platform
                 throw new PlatformError(-51206, "请求方法不存在");
             }
             var param = c.Body["params"] as JsonObject ?? new JsonObject();
-            var projectId = S(Project(Str(param["siteId"])), "projectId");
+            var projectId = ProjectId(Str(param["siteId"]));
             return Page(Items("groups").Where(g => S(g, "projectId") == projectId).Select(g => Pick(g, "groupId", "groupName")),
                 param["grid"] as JsonObject ?? new JsonObject());
         };
@@ -169,7 +174,7 @@ public partial class Platform
             {
                 CheckEnterprise(Str(criteria["enterpriseId"]));
             }
-            var projectId = S(Project(Str(criteria?["siteId"] ?? param["projectId"])), "projectId");
+            var projectId = ProjectId(Str(criteria?["siteId"] ?? param["projectId"]));
             var keywordBody = c.Body["applyCriteria"] ?? c.Body["keyword"];
             var keywords = new[] { "deviceId", "deviceMacAddr", "deviceName", "keyword", "keyword2", "keyword3" }
                 .Select(k => Str(keywordBody?[k])).Where(k => !string.IsNullOrEmpty(k)).ToList();
@@ -202,7 +207,7 @@ public partial class Platform
         routes["/tums/deviceManager/v1/setDeviceLocation"] = c =>
         {
             var param = c.Body["param"] as JsonObject ?? new JsonObject();
-            var projectId = S(Project(Str(param["projectId"])), "projectId");
+            var projectId = ProjectId(Str(param["projectId"]));
             foreach (var device in Devices(param, projectId, "deviceIndexList"))
             {
                 device["location"] = Pick(param, "longitude", "latitude", "userDefinedName", "formattedAddress", "address");
@@ -267,7 +272,7 @@ public partial class Platform
         // targetProjectId/targetRegionId with deviceIndex.
         routes["/tums/deviceManager/v2/moveDeviceListToProject"] = c =>
         {
-            var projectId = S(Project(Str(c.Body["targetProjectId"] ?? c.Body["projectId"])), "projectId");
+            var projectId = ProjectId(Str(c.Body["targetProjectId"] ?? c.Body["projectId"]));
             foreach (var device in Devices(c.Body, null, "deviceIndexList", "deviceIndex"))
             {
                 device["projectId"] = projectId;
