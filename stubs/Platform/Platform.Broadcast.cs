@@ -116,6 +116,31 @@ public partial class Platform
         return audio;
     }
 
+    /// <summary>
+    /// A new task of the project, at the default volume, with no audio and no devices yet.
+    /// </summary>
+    private JsonObject NewTask(string projectId, long taskType, string? taskName, string regionId, int status)
+    {
+        var taskId = NewId("task");
+        var task = new JsonObject
+        {
+            ["taskId"] = taskId,
+            ["projectId"] = projectId,
+            ["taskType"] = taskType,
+            ["taskName"] = taskName ?? taskId,
+            ["regionId"] = regionId,
+            ["volume"] = 50,
+            ["loopType"] = 0,
+            ["loopTypeParam"] = 0,
+            ["status"] = status,
+            ["lastExecuteTime"] = 0,
+            ["audioIds"] = new JsonArray(),
+            ["devices"] = new JsonArray(),
+        };
+        Arr("tasks").Add(task);
+        return task;
+    }
+
     private static int[] SupportedAlarms(JsonObject device) => S(device, "deviceType") switch
     {
         "SURVEILLANCECAMERA" => new[] { 0, 1, 3 },
@@ -136,23 +161,8 @@ public partial class Platform
                 throw new PlatformError(-20107, "非法参数");
             }
             var regionId = c.Body.ContainsKey("regionId") ? S(Region(c.S("regionId")), "regionId") : "";
-            var taskId = NewId("task");
-            Arr("tasks").Add(new JsonObject
-            {
-                ["taskId"] = taskId,
-                ["projectId"] = projectId,
-                ["taskType"] = c.N("taskType"),
-                ["taskName"] = c.Body.ContainsKey("name") ? c.S("name") : taskId,
-                ["regionId"] = regionId,
-                ["volume"] = 50,
-                ["loopType"] = 0,
-                ["loopTypeParam"] = 0,
-                ["status"] = 0,
-                ["lastExecuteTime"] = 0,
-                ["audioIds"] = new JsonArray(),
-                ["devices"] = new JsonArray(),
-            });
-            return new JsonObject { ["taskId"] = taskId };
+            var task = NewTask(projectId, c.N("taskType"), c.Body.ContainsKey("name") ? c.S("name") : null, regionId, 0);
+            return new JsonObject { ["taskId"] = S(task, "taskId") };
         };
         routes["/tums/broadcastManager/v1/editTask"] = c =>
         {
@@ -630,24 +640,10 @@ public partial class Platform
             return ToArray(entries.Select(e =>
             {
                 var device = Device(e.Id);
-                var task = new JsonObject
-                {
-                    ["taskId"] = NewId("task"),
-                    ["projectId"] = projectId,
-                    ["taskType"] = 2,
-                    ["taskName"] = $"{S(device, "deviceName")} {AlarmNames[e.Alarm]}",
-                    ["regionId"] = c.Body.ContainsKey("regionId") ? c.S("regionId") : S(device, "regionId"),
-                    ["devInfoId"] = e.Id,
-                    ["alarmType"] = e.Alarm,
-                    ["volume"] = 50,
-                    ["loopType"] = 0,
-                    ["loopTypeParam"] = 0,
-                    ["status"] = 1,
-                    ["lastExecuteTime"] = 0,
-                    ["audioIds"] = new JsonArray(),
-                    ["devices"] = new JsonArray(),
-                };
-                Arr("tasks").Add(task);
+                var task = NewTask(projectId, 2, $"{S(device, "deviceName")} {AlarmNames[e.Alarm]}",
+                    c.Body.ContainsKey("regionId") ? c.S("regionId") : S(device, "regionId"), 1);
+                task["devInfoId"] = e.Id;
+                task["alarmType"] = e.Alarm;
                 return (JsonNode)Pick(task, "taskId", "taskType", "regionId", "devInfoId", "alarmType", "loopType", "loopTypeParam");
             }));
         };
